@@ -1,0 +1,26 @@
+namespace Framework.DataStore
+{
+    using System;
+    using System.Configuration;
+
+    using Framework.DataStore.OracleDatabase;
+
+    public class DataStoreFactory
+    {
+        /// <summary>
+        /// Null settings throw NotSupportedException. Any other settings produce an Oracle
+        /// DataStore, whatever the provider name.
+        /// </summary>
+        public static IDataStore Construct(ConnectionStringSettings settings)
+        {
+            if (settings == null)
+            {
+                throw new NotSupportedException("ConnectionStringSettings is missing.");
+            }
+
+            string providerName = settings.ProviderName;
+
+            return new DataStore(settings);
+        }
+    }
+}
