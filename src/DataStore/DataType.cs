@@ -1,0 +1,17 @@
+namespace Framework.DataStore
+{
+    public enum DataType
+    {
+        Int32,
+        Double,
+        Decimal,
+        DateTime,
+        Timestamp,
+        AnsiString,
+        AnsiStringFixedLength,
+        Boolean,
+        Xml,
+        RefCursor,
+        Blob
+    }
+}

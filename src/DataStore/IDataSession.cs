@@ -1,0 +1,9 @@
+namespace Framework.DataStore
+{
+    public interface IDataSession
+    {
+        void Commit();
+
+        void Rollback();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Framework.Model
+{
+    public interface IValueHolder<T>
+    {
+        T Data { get; }
+    }
+}
