@@ -4,6 +4,7 @@ namespace Framework.Tests
     using System.Configuration;
     using System.Data;
     using System.IO;
+    using System.Runtime.Serialization;
     using System.Xml;
 
     using Framework.DataStore;
@@ -194,6 +195,14 @@ namespace Framework.Tests
             Assert.True(items[0].IsStored);
             Assert.Equal("SK", items[1].Code);
             Assert.False(items[1].IsValid);
+
+            DataContractSerializer serializer = new DataContractSerializer(typeof(CodebookItem));
+            using (MemoryStream stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, items[0]);
+                stream.Position = 0;
+                Assert.Equal(items[0].DataStoreStamp.Timestamp, ((CodebookItem)serializer.ReadObject(stream)).DataStoreStamp.Timestamp);
+            }
         }
     }
 }

@@ -5,6 +5,7 @@ namespace Framework.Model
     /// <summary>
     /// Immutable holder of the lastmodifiedat value read by DataStoreEntity.LoadData.
     /// </summary>
+    [Serializable]
     public class DataStoreStamp
     {
         private DateTime timestamp;
