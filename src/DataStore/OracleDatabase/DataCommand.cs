@@ -126,8 +126,21 @@ namespace Framework.DataStore.OracleDatabase
 
             this.command.Connection = connection;
 
-            // The caller owns the returned reader and must dispose it.
-            return new Framework.DataStore.OracleDatabase.DataReader(this.command.ExecuteReader(commandBehavior));
+            // The caller owns the returned reader and must dispose it. When the query throws, no
+            // reader exists, so a connection opened here is closed here.
+            try
+            {
+                return new Framework.DataStore.OracleDatabase.DataReader(this.command.ExecuteReader(commandBehavior));
+            }
+            catch
+            {
+                if (commandBehavior == CommandBehavior.CloseConnection)
+                {
+                    connection.Close();
+                }
+
+                throw;
+            }
         }
 
         public Framework.DataStore.IDataParameterCollection Parameters

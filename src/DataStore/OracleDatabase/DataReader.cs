@@ -153,7 +153,8 @@ namespace Framework.DataStore.OracleDatabase
             if (this.reader.IsDBNull(ordinal))
                 return null;
             else
-                return this.reader.GetOracleBlob(ordinal).Value;
+                using (OracleBlob blob = this.reader.GetOracleBlob(ordinal))
+                    return blob.Value;
         }
 
         /// <summary>

@@ -30,19 +30,31 @@ namespace Framework.DataStore.OracleDatabase
         }
 
         /// <summary>
-        /// Commit and Rollback both close the connection, so the session cannot be reused
-        /// afterwards.
+        /// Commit and Rollback both close the connection, even when they throw, so the session
+        /// cannot be reused afterwards.
         /// </summary>
         public void Commit()
         {
-            this.transaction.Commit();
-            this.connection.Close();
+            try
+            {
+                this.transaction.Commit();
+            }
+            finally
+            {
+                this.connection.Close();
+            }
         }
 
         public void Rollback()
         {
-            this.transaction.Rollback();
-            this.connection.Close();
+            try
+            {
+                this.transaction.Rollback();
+            }
+            finally
+            {
+                this.connection.Close();
+            }
         }
     }
 }

@@ -1,7 +1,9 @@
 // A stand-in for Oracle's client and database: the bytes of a BLOB value.
 namespace Oracle.DataAccess.Types
 {
-    public class OracleBlob
+    using System;
+
+    public class OracleBlob : IDisposable
     {
         private readonly byte[] value;
 
@@ -13,6 +15,13 @@ namespace Oracle.DataAccess.Types
         public byte[] Value
         {
             get { return this.value; }
+        }
+
+        /// <summary>
+        /// The bytes are read whole from SQLite, so no handle is left to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }
