@@ -18,8 +18,6 @@ namespace Framework.DataStore
                 throw new NotSupportedException("ConnectionStringSettings is missing.");
             }
 
-            string providerName = settings.ProviderName;
-
             return new DataStore(settings);
         }
     }

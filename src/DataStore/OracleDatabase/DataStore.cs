@@ -50,8 +50,7 @@ namespace Framework.DataStore.OracleDatabase
         /// </summary>
         public IDataSession CreateDataSession(IsolationLevel isolationLevel)
         {
-            IDataSession dataSession = new Framework.DataStore.OracleDatabase.DataSession(this.connectionString, isolationLevel);
-            return dataSession;
+            return new Framework.DataStore.OracleDatabase.DataSession(this.connectionString, isolationLevel);
         }
 
         /// <summary>
